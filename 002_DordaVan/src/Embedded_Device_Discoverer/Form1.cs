@@ -31,6 +31,7 @@ namespace Embedded_Device_Discoverer
         private ProgressBar progressBar1;
         private Button Help_button;
         private Button Install;
+        private Button button1;
 
         public Form1()
         {
@@ -84,6 +85,7 @@ namespace Embedded_Device_Discoverer
             this.progressBar1 = new ProgressBar();
             this.Help_button = new Button();
             this.Install = new Button();
+            this.button1 = new Button();
             this.SuspendLayout();
             // 
             // cmdDiscoverDevices
@@ -194,11 +196,22 @@ namespace Embedded_Device_Discoverer
             this.Install.UseVisualStyleBackColor = true;
             this.Install.Click += new EventHandler(this.Install_Click);
             // 
+            // button1
+            // 
+            this.button1.Location = new System.Drawing.Point(533, 3);
+            this.button1.Name = "button1";
+            this.button1.Size = new System.Drawing.Size(75, 23);
+            this.button1.TabIndex = 5;
+            this.button1.Text = "About";
+            this.button1.UseVisualStyleBackColor = true;
+            this.button1.Click += new EventHandler(this.button1_Click);
+            // 
             // Form1
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(638, 380);
+            this.Controls.Add(this.button1);
             this.Controls.Add(this.Install);
             this.Controls.Add(this.Help_button);
             this.Controls.Add(this.progressBar1);
@@ -240,7 +253,7 @@ namespace Embedded_Device_Discoverer
                     // Uses the socket bound and broadcast-enabled in Form1_Load. If that setup
                     // failed, UDPClient is null and the catch shows the error and closes the
                     // window.
-                    GlobalUDP.UDPClient.Send(data, data.Length, new System.Net.IPEndPoint(System.Net.IPAddress.Parse("255.255.255.255"), 30303));
+                    GlobalUDP.UDPClient.Send(data, data.Length, new System.Net.IPEndPoint(System.Net.IPAddress.Parse(DordaVan.Properties.Settings.Default.BroadcastAddress), 30303));
                 
             }
             catch
@@ -341,7 +354,7 @@ namespace Embedded_Device_Discoverer
                         // so replies to that port reach it. Binding fails if another instance
                         // holds the port, which the catch message mentions.
                         GlobalUDP.UDPClient = new UdpClient();          //Creates a socket object
-                        GlobalUDP.EP = new IPEndPoint(System.Net.IPAddress.Parse("255.255.255.255"), 30303);
+                        GlobalUDP.EP = new IPEndPoint(System.Net.IPAddress.Parse(DordaVan.Properties.Settings.Default.BroadcastAddress), 30303);
 
                         IPEndPoint localEP = new IPEndPoint(IPAddress.Any, 30303);
                         byte[] data = Encoding.ASCII.GetBytes("ETCP Discovery: JalroTra");
@@ -355,7 +368,7 @@ namespace Embedded_Device_Discoverer
                         // Receiving starts before the first send so early replies are not lost.
                         GlobalUDP.UDPClient.BeginReceive(new System.AsyncCallback(ReceiveCallback), GlobalUDP);    //Starts callback function to receive incoming packets
 
-                        GlobalUDP.UDPClient.Send(data, data.Length, new System.Net.IPEndPoint(System.Net.IPAddress.Parse("255.255.255.255"), 30303));
+                        GlobalUDP.UDPClient.Send(data, data.Length, new System.Net.IPEndPoint(System.Net.IPAddress.Parse(DordaVan.Properties.Settings.Default.BroadcastAddress), 30303));
         
             }
             catch
