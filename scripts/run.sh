@@ -1,12 +1,14 @@
 #!/usr/bin/env bash
-# Builds, tests and starts the suite on Debian with Mono: scripts/run.sh install|test|discoverer
+# Builds, tests and starts the suite on Debian with Mono: scripts/run.sh install|test|discoverer|zenvalio
 set -euo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
 cd "$root"
+# The programs' paths use backslashes; Mono maps them.
+export MONO_IOMAP=all
 
 # Debian's packages the programs and tests need.
 install() {
-    local packages="mono-devel xvfb"
+    local packages="mono-devel xvfb cups cups-client gcc libcups2-dev"
     if ! dpkg -s $packages >/dev/null 2>&1; then
         apt-get update
         DEBIAN_FRONTEND=noninteractive apt-get install -y --no-install-recommends $packages
@@ -24,6 +26,25 @@ display() {
     fi
 }
 
+# CUPS, with the stand-in embosser: the queue "Embosser", which writes each job unchanged to
+# $EMBOSSER_OUTPUT (stubs/printer).
+printer() {
+    export EMBOSSER_OUTPUT=/var/spool/embosser/Embosser.out
+    if ! grep -q '^FileDevice Yes' /etc/cups/cups-files.conf; then
+        echo 'FileDevice Yes' >> /etc/cups/cups-files.conf
+        pkill -x cupsd || true
+        while pgrep -x cupsd >/dev/null; do sleep 0.1; done
+    fi
+    pgrep -x cupsd >/dev/null || cupsd
+    for i in $(seq 50); do lpstat -r 2>/dev/null | grep -qx "scheduler is running" && break; sleep 0.1; done
+    if ! lpstat -v Embosser >/dev/null 2>&1; then
+        mkdir -p "$(dirname "$EMBOSSER_OUTPUT")"
+        touch "$EMBOSSER_OUTPUT"
+        chmod 644 "$EMBOSSER_OUTPUT"
+        lpadmin -p Embosser -E -v "file://$EMBOSSER_OUTPUT" -P stubs/printer/Embosser.ppd 2>/dev/null
+    fi
+}
+
 # Points the built program's BroadcastAddress setting at $1.
 broadcast_to() {
     sed -i '/name="BroadcastAddress"/,/<\/setting>/ s|<value>.*</value>|<value>'"$1"'</value>|' \
@@ -35,8 +56,9 @@ case "${1:-}" in
         install ;;
     test)
         display
+        printer
         log=$(mktemp)
-        dotnet test Embossers.sln 2>&1 | tee "$log"
+        timeout 30m dotnet test Embossers.sln 2>&1 | tee "$log"
         status=${PIPESTATUS[0]}
         # One plain closing line: "N passed, N failed".
         sed -n 's/.*Failed: *\([0-9]*\), Passed: *\([0-9]*\),.*/tests: \2 passed, \1 failed/p' "$log" | tail -n 1
@@ -48,7 +70,13 @@ case "${1:-}" in
         broadcast_to "${BROADCAST_ADDRESS:-127.0.0.1}"
         cd 002_DordaVan/bin/Debug/net48
         exec mono Embedded_Device_Discoverer.exe ;;
+    zenvalio)
+        display
+        printer
+        dotnet build 003_ZenvaLio/ZenvaLio.csproj
+        cd 003_ZenvaLio/bin/Debug/net48
+        exec mono ZenvaLio.exe ;;
     *)
-        echo "usage: scripts/run.sh install|test|discoverer" >&2
+        echo "usage: scripts/run.sh install|test|discoverer|zenvalio" >&2
         exit 2 ;;
 esac

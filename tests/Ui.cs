@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 
@@ -14,6 +16,7 @@ using Xunit;
 static class Ui
 {
     static readonly Control marshal;
+    static Exception failed;
 
     static Ui()
     {
@@ -43,10 +46,19 @@ static class Ui
         marshal.Invoke(a_action);
     }
 
-    /// <summary>Starts a handler that may open a modal window, without waiting for it.</summary>
-    public static void Post(Action a_action)
+    /// <summary>
+    /// Starts a handler that may open a modal window, without waiting for it; the task ends when
+    /// the handler returns.
+    /// </summary>
+    public static Task Post(Action a_action)
     {
-        marshal.BeginInvoke(a_action);
+        var done = new TaskCompletionSource<bool>();
+        marshal.BeginInvoke(new Action(() =>
+        {
+            try { a_action(); done.SetResult(true); }
+            catch (Exception e) { failed = e; done.SetException(e); }
+        }));
+        return done.Task;
     }
 
     /// <summary>Waits for an open window that matches, such as a dialog a handler showed.</summary>
@@ -54,6 +66,8 @@ static class Ui
     {
         for (int tries = 0; tries < 200; tries++)
         {
+            Exception thrown = Interlocked.Exchange(ref failed, null);
+            if (thrown != null) throw new InvalidOperationException("the handler failed", thrown);
             Form found = Call(() => Application.OpenForms.Cast<Form>().FirstOrDefault(a_match));
             if (found != null) return found;
             Thread.Sleep(50);
@@ -64,5 +78,20 @@ static class Ui
     public static T WaitFor<T>() where T : Form
     {
         return (T)WaitFor(f => f is T);
+    }
+
+    /// <summary>Waits for a message box, closes it and returns its text.</summary>
+    public static string CloseMessageBox()
+    {
+        Form box = WaitFor(f => f.GetType().Name == "MessageBoxForm");
+        string text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+        Call(() => box.Close());
+        return text;
+    }
+
+    /// <summary>A control of a window by its designer name.</summary>
+    public static T Find<T>(Control a_form, string a_name) where T : Control
+    {
+        return (T)a_form.Controls.Find(a_name, true)[0];
     }
 }

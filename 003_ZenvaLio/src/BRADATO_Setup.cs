@@ -321,9 +321,9 @@ namespace ZenvaLio
             string CurrentSizes = File.ReadAllText(PaperSizeName);
             string[] sizeList;
 
-            // The file is written with Environment.NewLine and split on "\r\n". Blank lines are
-            // dropped, so the file's trailing newline adds no empty entry.
-            sizeList = CurrentSizes.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            // The file is written and split with Environment.NewLine. Blank lines are dropped, so
+            // the file's trailing newline adds no empty entry.
+            sizeList = CurrentSizes.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
 
             foreach(string item in sizeList)
             Paper_Size.Items.Add(item);
@@ -380,7 +380,7 @@ namespace ZenvaLio
             // Lines are read by position and must follow the order SaveDefaults writes: printer,
             // paper index, offset, left, right, lines per page, mode, intensity, upper set, lower
             // set, six-dot.
-            DefaultString = DefaultValues.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            DefaultString = DefaultValues.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
 
 
         
@@ -593,9 +593,10 @@ namespace ZenvaLio
             if ((string)embosserSelection.SelectedItem == "Trident")
             {
                 panel1.Visible = true;
-                // Checking interpoint raises its CheckedChanged handler, which resets the code to
-                // 64.
+                // Checking interpoint raises its CheckedChanged handler only when it was not
+                // checked yet, so the code is reset to 64 here as well.
                 interpoint.Checked = true;
+                interpointSelect = 64;
             }
             if ((string)embosserSelection.SelectedItem == "Cyclone")
             {

@@ -117,7 +117,7 @@ namespace ZenvaLio
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "Form2";
-            this.StartPosition = FormStartPosition.CenterParent;
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "Add Custom Paper Size";
             ((System.ComponentModel.ISupportInitialize)(this.CustomWidth)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.CustomHeight)).EndInit();

@@ -95,7 +95,7 @@ namespace pop_up_help
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "AboutHelp";
-            this.StartPosition = FormStartPosition.CenterParent;
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.ResumeLayout(false);
         }
     }
