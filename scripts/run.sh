@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Builds, tests and starts the suite on Debian with Mono: scripts/run.sh install|test|discoverer|zenvalio
+# Builds, tests and starts the suite on Debian with Mono: scripts/run.sh install|test|discoverer|zenvalio|minovik
 set -euo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
 cd "$root"
@@ -57,6 +57,7 @@ case "${1:-}" in
     test)
         display
         printer
+        stubs/embosser/start.sh network
         log=$(mktemp)
         timeout 30m dotnet test Embossers.sln 2>&1 | tee "$log"
         status=${PIPESTATUS[0]}
@@ -66,8 +67,9 @@ case "${1:-}" in
         exit $status ;;
     discoverer)
         display
+        stubs/embosser/start.sh
         dotnet build 002_DordaVan/Embedded_Device_Discoverer.csproj
-        broadcast_to "${BROADCAST_ADDRESS:-127.0.0.1}"
+        broadcast_to "${BROADCAST_ADDRESS:-198.51.100.255}"
         cd 002_DordaVan/bin/Debug/net48
         exec mono Embedded_Device_Discoverer.exe ;;
     zenvalio)
@@ -76,7 +78,13 @@ case "${1:-}" in
         dotnet build 003_ZenvaLio/ZenvaLio.csproj
         cd 003_ZenvaLio/bin/Debug/net48
         exec mono ZenvaLio.exe ;;
+    minovik)
+        stubs/embosser/start.sh
+        dotnet build examples/Examples.csproj
+        mono examples/bin/Debug/net48/Examples.exe minovik 198.51.100.255
+        echo "--- what the stand-in embossers printed:"
+        cat /tmp/embosser-standin.log ;;
     *)
-        echo "usage: scripts/run.sh install|test|discoverer|zenvalio" >&2
+        echo "usage: scripts/run.sh install|test|discoverer|zenvalio|minovik" >&2
         exit 2 ;;
 esac

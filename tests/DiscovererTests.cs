@@ -1,11 +1,23 @@
 using System.Configuration;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using System.Windows.Forms;
+using DordaVan;
 using Embedded_Device_Discoverer;
 using pop_up_help;
 using Xunit;
 
+/// <summary>
+/// Form1 over loopback: its broadcast setting points at 127.0.0.1, and a test socket on 127.0.0.2
+/// plays the embosser. Scripts/run.sh routes the stand-in's test subnet 198.51.100.0/24 to a
+/// network namespace with no device on 198.51.100.250, so a ping there gets no answer.
+/// </summary>
 public class DiscovererTests
 {
+    const string MAC = "02-00-00-00-00-01";
     static Form1 shown;
 
     /// <summary>
@@ -23,15 +35,142 @@ public class DiscovererTests
         return shown;
     }
 
+    static ListView Units(Form1 a_form)
+    {
+        return Ui.Find<ListView>(a_form, "AvailableUnits");
+    }
+
+    /// <summary>An embosser's socket on 127.0.0.2:30303, which gets what Form1 sends there.</summary>
+    static UdpClient Embosser()
+    {
+        var device = new UdpClient();
+        device.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+        device.Client.Bind(new IPEndPoint(IPAddress.Parse("127.0.0.2"), 30303));
+        device.Client.ReceiveTimeout = 20000;
+        return device;
+    }
+
+    /// <summary>Discover Devices, answered by a_device; returns the rows listed.</summary>
+    static string[][] Discover(Form1 a_form, UdpClient a_device)
+    {
+        Ui.Call(() => Ui.Find<Button>(a_form, "cmdDiscoverDevices").PerformClick());
+        byte[] answer = Encoding.ASCII.GetBytes("Embosser-1\r\n" + MAC + "\r\nEmbosser Discovered, page count 3");
+        a_device.Send(answer, answer.Length, new IPEndPoint(IPAddress.Loopback, 30303));
+        for (int tries = 0; tries < 100 && Ui.Call(() => Units(a_form).Items.Count) == 0; tries++)
+            Thread.Sleep(50);
+        Thread.Sleep(300);
+        return Ui.Call(() => Units(a_form).Items.Cast<ListViewItem>()
+            .Select(row => row.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(cell => cell.Text).ToArray()).ToArray());
+    }
+
+    /// <summary>
+    /// Discovers a_device, selects its row or not, clicks a_button and answers its dialog with
+    /// a_typed.
+    /// </summary>
+    static void Change(Form1 a_form, UdpClient a_device, bool a_selected, string a_button, string a_typed)
+    {
+        Discover(a_form, a_device);
+        Ui.Call(() => { foreach (ListViewItem row in Units(a_form).Items) row.Selected = a_selected; });
+        Ui.Post(() => Ui.Find<Button>(a_form, a_button).PerformClick());
+        Form dialog = Ui.WaitFor(f => f is EnterIP || f is EnterHostName);
+        Ui.Call(() =>
+        {
+            dialog.Controls.OfType<TextBox>().First().Text = a_typed;
+            Ui.Find<Button>(dialog, "Submit").PerformClick();
+        });
+    }
+
     [Fact]
     public void AboutOpensTheAboutBoxWithItsTexts()
     {
         Form1 form = Discoverer();
-        Ui.Post(() => ((Button)form.Controls["button1"]).PerformClick());
+        Ui.Post(() => Ui.Find<Button>(form, "button1").PerformClick());
         AboutHelp about = Ui.WaitFor<AboutHelp>();
         string[] texts = Ui.Call(() => new[] { about.Text, about.Controls["label1"].Text, about.Controls["labelVersion"].Text, about.Controls["labelCopyright"].Text });
         Ui.Call(() => about.Close());
 
         Assert.Equal(new[] { "About Firebird Ethernet Discovery Tool", "Firebird Ethernet Discovery", "Version 21.0", "Copyright 2012" }, texts);
+    }
+
+    [Fact]
+    public void DiscoverListsEachAnswerAndDropsItsOwnBroadcast()
+    {
+        Form1 form = Discoverer();
+        using (UdpClient device = Embosser())
+        {
+            string[][] rows = Discover(form, device);
+
+            Assert.Equal(new[] { new[] { "127.0.0.2", "Embosser-1", MAC, "Embosser Discovered, page count 3" } }, rows);
+            Assert.False(Ui.Call(() => Ui.Find<ProgressBar>(form, "progressBar1").Visible));
+        }
+    }
+
+    [Fact]
+    public void DiscoverWithoutAnswerSaysNoneFoundWhenTheProgressRunsOut()
+    {
+        Form1 form = Discoverer();
+        Ui.Call(() => Ui.Find<Button>(form, "cmdDiscoverDevices").PerformClick());
+
+        Assert.StartsWith("No Enabling Embossers found.", Ui.CloseMessageBox());
+        Assert.Equal(0, Ui.Call(() => Units(form).Items.Count));
+    }
+
+    [Fact]
+    public void ChangeIpSendsTheMacAndTheReversedAddressToTheSelectedDevice()
+    {
+        Form1 form = Discoverer();
+        using (UdpClient device = Embosser())
+        {
+            Change(form, device, true, "ipChange", "198.51.100.250");
+            IPEndPoint from = null;
+            byte[] sent = device.Receive(ref from);
+
+            Assert.Equal(Encoding.ASCII.GetBytes("ETCPI").Concat(new byte[] { 2, 0, 0, 0, 0, 1, 250, 100, 51, 198 }), sent);
+        }
+    }
+
+    [Theory]
+    [InlineData("198.51.100", "Invalid Format")]
+    [InlineData("198.51.100.256", "Invalid Format")]
+    [InlineData("127.0.0.1", "IP in use.")]
+    public void ChangeIpRefusesAMalformedOrAnsweringAddress(string a_typed, string a_message)
+    {
+        Form1 form = Discoverer();
+        using (UdpClient device = Embosser())
+        {
+            Change(form, device, true, "ipChange", a_typed);
+
+            Assert.Equal(a_message, Ui.CloseMessageBox());
+            Assert.Equal(0, device.Available);
+        }
+    }
+
+    [Fact]
+    public void ChangeHostnameSendsTheMacAndSixteenNameBytesToTheSelectedDevice()
+    {
+        Form1 form = Discoverer();
+        using (UdpClient device = Embosser())
+        {
+            Change(form, device, true, "hostnameChange", "Braille-Lab");
+            IPEndPoint from = null;
+            byte[] sent = device.Receive(ref from);
+
+            // Padded with blanks to 16 bytes, the last one zero.
+            Assert.Equal(Encoding.ASCII.GetBytes("ETCPH").Concat(new byte[] { 2, 0, 0, 0, 0, 1 }).Concat(Encoding.ASCII.GetBytes("Braille-Lab    \0")), sent);
+        }
+    }
+
+    [Theory]
+    [InlineData("ipChange")]
+    [InlineData("hostnameChange")]
+    public void ChangesWithoutASelectedDeviceSayToSelectOne(string a_button)
+    {
+        Form1 form = Discoverer();
+        using (UdpClient device = Embosser())
+        {
+            Change(form, device, false, a_button, "198.51.100.250");
+
+            Assert.Equal("Please Select a Device", Ui.CloseMessageBox());
+        }
     }
 }

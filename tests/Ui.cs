@@ -64,7 +64,7 @@ static class Ui
     /// <summary>Waits for an open window that matches, such as a dialog a handler showed.</summary>
     public static Form WaitFor(Func<Form, bool> a_match)
     {
-        for (int tries = 0; tries < 200; tries++)
+        for (int tries = 0; tries < 800; tries++)
         {
             Exception thrown = Interlocked.Exchange(ref failed, null);
             if (thrown != null) throw new InvalidOperationException("the handler failed", thrown);

@@ -75,6 +75,8 @@ namespace MinoVik
 
 #region Public Objects
         public static int PORT_NUMBER = 30303;
+        /// Where the discovery broadcast and other broadcasts go.
+        public static string BROADCAST_ADDRESS = "255.255.255.255";
         
         public delegate void MessageRecievedEventHandler(object sender, ETNetMessage e);
 #endregion
@@ -91,7 +93,7 @@ namespace MinoVik
             GlobalUDP.UDPClient = new UdpClient();
             // Target kept in the shared state; ReceiveCallback overwrites it with each sender's
             // address through EndReceive.
-            GlobalUDP.EndPoint = new IPEndPoint(IPAddress.Parse("255.255.255.255"), PORT_NUMBER);
+            GlobalUDP.EndPoint = new IPEndPoint(IPAddress.Parse(BROADCAST_ADDRESS), PORT_NUMBER);
         
             IPEndPoint EP = new IPEndPoint(IPAddress.Any, PORT_NUMBER);
             // Binding to the fixed port on all interfaces means replies sent to this port reach
@@ -152,7 +154,7 @@ namespace MinoVik
             if (IsNetworkAvailable())
             {
                 byte[] message = Encoding.ASCII.GetBytes(a_message);
-                GlobalUDP.UDPClient.Send(message, message.Count(), new IPEndPoint(IPAddress.Parse("255.255.255.255"), PORT_NUMBER));
+                GlobalUDP.UDPClient.Send(message, message.Count(), new IPEndPoint(IPAddress.Parse(BROADCAST_ADDRESS), PORT_NUMBER));
 			}
         }
        

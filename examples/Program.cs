@@ -1,0 +1,21 @@
+using System;
+
+namespace Examples
+{
+    static class Program
+    {
+        static void Main(string[] args)
+        {
+            switch (args.Length > 0 ? args[0] : "")
+            {
+                case "minovik":
+                    MinoVikExample.Run(args[1]);
+                    break;
+                default:
+                    Console.Error.WriteLine("usage: Examples.exe minovik BROADCAST_ADDRESS");
+                    Environment.Exit(2);
+                    break;
+            }
+        }
+    }
+}
