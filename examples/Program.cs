@@ -11,8 +11,11 @@ namespace Examples
                 case "minovik":
                     MinoVikExample.Run(args[1]);
                     break;
+                case "usb":
+                    UsbExample.Run();
+                    break;
                 default:
-                    Console.Error.WriteLine("usage: Examples.exe minovik BROADCAST_ADDRESS");
+                    Console.Error.WriteLine("usage: Examples.exe minovik BROADCAST_ADDRESS | usb");
                     Environment.Exit(2);
                     break;
             }

@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Builds, tests and starts the suite on Debian with Mono: scripts/run.sh install|test|discoverer|zenvalio|minovik
+# Builds, tests and starts the suite on Debian with Mono: scripts/run.sh install|test|discoverer|zenvalio|minovik|usb
 set -euo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
 cd "$root"
@@ -84,7 +84,19 @@ case "${1:-}" in
         mono examples/bin/Debug/net48/Examples.exe minovik 198.51.100.255
         echo "--- what the stand-in embossers printed:"
         cat /tmp/embosser-standin.log ;;
+    usb)
+        # With VID:PID arguments, made-up device folders stand for what is plugged in.
+        if [ $# -gt 1 ]; then
+            export WMI_USB_DEVICES=$(mktemp -d) n=0
+            for device in "${@:2}"; do
+                mkdir "$WMI_USB_DEVICES/1-$((++n))"
+                echo "${device%%:*}" > "$WMI_USB_DEVICES/1-$n/idVendor"
+                echo "${device##*:}" > "$WMI_USB_DEVICES/1-$n/idProduct"
+            done
+        fi
+        dotnet build examples/Examples.csproj
+        mono examples/bin/Debug/net48/Examples.exe usb ;;
     *)
-        echo "usage: scripts/run.sh install|test|discoverer|zenvalio|minovik" >&2
+        echo "usage: scripts/run.sh install|test|discoverer|zenvalio|minovik|usb [VID:PID ...]" >&2
         exit 2 ;;
 esac

@@ -1,4 +1,5 @@
 using System.Configuration;
+using System.Diagnostics;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -54,7 +55,7 @@ public class DiscovererTests
     static string[][] Discover(Form1 a_form, UdpClient a_device)
     {
         Ui.Call(() => Ui.Find<Button>(a_form, "cmdDiscoverDevices").PerformClick());
-        byte[] answer = Encoding.ASCII.GetBytes("Embosser-1\r\n" + MAC + "\r\nEmbosser Discovered, page count 3");
+        byte[] answer = Encoding.ASCII.GetBytes("Phoenix-1\r\n" + MAC + "\r\nEmbosser Discovered, page count 3");
         a_device.Send(answer, answer.Length, new IPEndPoint(IPAddress.Loopback, 30303));
         for (int tries = 0; tries < 100 && Ui.Call(() => Units(a_form).Items.Count) == 0; tries++)
             Thread.Sleep(50);
@@ -100,7 +101,7 @@ public class DiscovererTests
         {
             string[][] rows = Discover(form, device);
 
-            Assert.Equal(new[] { new[] { "127.0.0.2", "Embosser-1", MAC, "Embosser Discovered, page count 3" } }, rows);
+            Assert.Equal(new[] { new[] { "127.0.0.2", "Phoenix-1", MAC, "Embosser Discovered, page count 3" } }, rows);
             Assert.False(Ui.Call(() => Ui.Find<ProgressBar>(form, "progressBar1").Visible));
         }
     }
@@ -171,6 +172,37 @@ public class DiscovererTests
             Change(form, device, false, a_button, "198.51.100.250");
 
             Assert.Equal("Please Select a Device", Ui.CloseMessageBox());
+        }
+    }
+
+    static string Cups(string a_command, string a_arguments)
+    {
+        var run = Process.Start(new ProcessStartInfo(a_command, a_arguments) { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false });
+        string output = run.StandardOutput.ReadToEnd();
+        run.WaitForExit();
+        return output.Trim();
+    }
+
+    [Fact]
+    public void InstallCreatesTheQueueOnceForTheSelectedDevice()
+    {
+        Form1 form = Discoverer();
+        Cups("lpadmin", "-x Phoenix-1");
+        using (UdpClient device = Embosser())
+        {
+            Discover(form, device);
+            Ui.Post(() => Ui.Find<Button>(form, "Install").PerformClick());
+            Assert.Equal("You must select an embosser before trying to install one.", Ui.CloseMessageBox());
+
+            Ui.Call(() => Units(form).Items[0].Selected = true);
+            Assert.True(Ui.Post(() => Ui.Find<Button>(form, "Install").PerformClick()).Wait(20000));
+            string queue = Cups("lpstat", "-v Phoenix-1");
+            Ui.Post(() => Ui.Find<Button>(form, "Install").PerformClick());
+            string again = Ui.CloseMessageBox();
+            Cups("lpadmin", "-x Phoenix-1");
+
+            Assert.Equal("device for Phoenix-1: socket://127.0.0.2:9100", queue);
+            Assert.StartsWith("There is already an embosser installed with that name.", again);
         }
     }
 }

@@ -27,8 +27,8 @@ pkill -f EmbosserStandIn.exe || true
 ip netns exec "$ns" ip addr flush dev emb-dev
 dotnet build "$here/EmbosserStandIn.csproj" -v quiet -nologo >/dev/null
 ip netns exec "$ns" mono "$here/bin/Debug/net48/EmbosserStandIn.exe" emb-dev \
-    Embosser-1,02-00-00-00-00-01,198.51.100.11/24,120 \
-    Embosser-2,02-00-00-00-00-02,198.51.100.12/24,45 > /tmp/embosser-standin.log 2>&1 &
+    Phoenix-1,02-00-00-00-00-01,198.51.100.11/24,120 \
+    Cyclone-2,02-00-00-00-00-02,198.51.100.12/24,45 > /tmp/embosser-standin.log 2>&1 &
 # Ready once both devices have taken their addresses.
 for i in $(seq 100); do
     ip netns exec "$ns" ip -4 addr show dev emb-dev | grep -q 198.51.100.12/ && break
