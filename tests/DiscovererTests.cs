@@ -1,5 +1,6 @@
 using System.Configuration;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -91,6 +92,16 @@ public class DiscovererTests
         Ui.Call(() => about.Close());
 
         Assert.Equal(new[] { "About Firebird Ethernet Discovery Tool", "Firebird Ethernet Discovery", "Version 21.0", "Copyright 2012" }, texts);
+    }
+
+    [Fact]
+    public void HelpManualSitsBesideTheProgram()
+    {
+        // Help opens "fbge.chm" from the working directory, which the start command sets to the
+        // program's folder.
+        string manual = Path.Combine(Path.GetDirectoryName(typeof(Form1).Assembly.Location), "fbge.chm");
+
+        Assert.Equal("ITSF", new string(File.ReadAllText(manual).Take(4).ToArray()));
     }
 
     [Fact]
