@@ -14,8 +14,14 @@ namespace Examples
                 case "usb":
                     UsbExample.Run();
                     break;
+                case "dallerix":
+                    DalleRixExample.Run(args[1]);
+                    break;
+                case "browser":
+                    BrowserExample.Run(args[1]);
+                    break;
                 default:
-                    Console.Error.WriteLine("usage: Examples.exe minovik BROADCAST_ADDRESS | usb");
+                    Console.Error.WriteLine("usage: Examples.exe minovik BROADCAST_ADDRESS | usb | dallerix PRINTER | browser PAGE");
                     Environment.Exit(2);
                     break;
             }

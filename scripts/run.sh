@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Builds, tests and starts the suite on Debian with Mono: scripts/run.sh install|test|discoverer|zenvalio|minovik|usb
+# Builds, tests and starts the suite on Debian with Mono: scripts/run.sh install|test|discoverer|zenvalio|minovik|usb|dallerix|browser
 set -euo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
 cd "$root"
@@ -96,7 +96,20 @@ case "${1:-}" in
         fi
         dotnet build examples/Examples.csproj
         mono examples/bin/Debug/net48/Examples.exe usb ;;
+    dallerix)
+        # A data folder of its own, so the libraries start from their defaults.
+        printer
+        export XDG_DATA_HOME=$(mktemp -d)
+        dotnet build examples/Examples.csproj
+        mono examples/bin/Debug/net48/Examples.exe dallerix Embosser
+        echo "--- what reached the queue Embosser:"
+        sleep 2
+        cat "$EMBOSSER_OUTPUT" ;;
+    browser)
+        display
+        dotnet build examples/Examples.csproj
+        mono examples/bin/Debug/net48/Examples.exe browser "${2:-file://$root/002_DordaVan/help/fbge.html}" ;;
     *)
-        echo "usage: scripts/run.sh install|test|discoverer|zenvalio|minovik|usb [VID:PID ...]" >&2
+        echo "usage: scripts/run.sh install|test|discoverer|zenvalio|minovik|usb [VID:PID ...]|dallerix|browser [PAGE]" >&2
         exit 2 ;;
 esac

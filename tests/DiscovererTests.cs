@@ -95,6 +95,20 @@ public class DiscovererTests
     }
 
     [Fact]
+    public void BrowserOpensMaximized()
+    {
+        FormWindowState state = Ui.Call(() =>
+        {
+            var browser = new Browser();
+            browser.Show();
+            browser.Close();
+            return browser.WindowState;
+        });
+
+        Assert.Equal(FormWindowState.Maximized, state);
+    }
+
+    [Fact]
     public void HelpManualSitsBesideTheProgram()
     {
         // Help opens "fbge.chm" from the working directory, which the start command sets to the

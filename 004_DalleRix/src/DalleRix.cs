@@ -1045,7 +1045,9 @@ namespace DalleRix
                 else
                 {
                     outp.Append("1");
-                    for (indxk = 0; indxk <= a_dot_data.GetUpperBound(0); indxk++)
+                    // No step here: the run and gap loops below leave indxk on the next run, so
+                    // each run gets its own code.
+                    for (indxk = 0; indxk <= a_dot_data.GetUpperBound(0); )
                     {
                         if (a_dot_data[indxk, indxj])
                         {
