@@ -8,7 +8,7 @@ export MONO_IOMAP=all
 
 # Debian's packages the programs and tests need.
 install() {
-    local packages="mono-devel xvfb cups cups-client gcc libcups2-dev"
+    local packages="mono-devel xvfb cups cups-client gcc libcups2-dev iproute2 procps"
     if ! dpkg -s $packages >/dev/null 2>&1; then
         apt-get update
         DEBIAN_FRONTEND=noninteractive apt-get install -y --no-install-recommends $packages
@@ -19,7 +19,8 @@ install() {
 display() {
     if [ -z "${DISPLAY:-}" ]; then
         export DISPLAY=:99
-        if [ ! -e /tmp/.X11-unix/X99 ]; then
+        if ! pgrep -f "Xvfb :99" >/dev/null; then
+            rm -f /tmp/.X99-lock /tmp/.X11-unix/X99
             Xvfb :99 -screen 0 1024x768x24 >/dev/null 2>&1 &
             for i in $(seq 50); do [ -e /tmp/.X11-unix/X99 ] && break; sleep 0.1; done
         fi
