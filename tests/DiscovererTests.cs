@@ -200,7 +200,8 @@ public class DiscovererTests
         }
     }
 
-    static string Cups(string a_command, string a_arguments)
+    /// <summary>Runs a CUPS command and returns what it printed.</summary>
+    internal static string Cups(string a_command, string a_arguments)
     {
         var run = Process.Start(new ProcessStartInfo(a_command, a_arguments) { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false });
         string output = run.StandardOutput.ReadToEnd();

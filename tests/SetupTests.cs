@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -51,18 +50,10 @@ public class SetupTests
         var clicked = Ui.Post(() => Find<Button>(setup, "PhoenixSetUpButton").PerformClick());
         Assert.Equal("Configurations sent to Embosser.\n\rClick Ok to close program.", Ui.CloseMessageBox());
         Assert.True(clicked.Wait(10000));
-        for (int tries = 0; tries < 100 && (new FileInfo(output).Length == 0 || Jobs() != ""); tries++)
+        for (int tries = 0; tries < 100 && (new FileInfo(output).Length == 0 || DiscovererTests.Cups("lpstat", "-o Embosser") != ""); tries++)
             Thread.Sleep(100);
         Assert.True(Ui.Call(() => setup.IsDisposed));
         return File.ReadAllText(output, Encoding.GetEncoding("iso-8859-1"));
-    }
-
-    static string Jobs()
-    {
-        var lpstat = Process.Start(new ProcessStartInfo("lpstat", "-o Embosser") { RedirectStandardOutput = true, UseShellExecute = false });
-        string jobs = lpstat.StandardOutput.ReadToEnd();
-        lpstat.WaitForExit();
-        return jobs;
     }
 
     [Fact]
