@@ -157,7 +157,7 @@ public class DiscovererTests
 
     [Theory]
     [InlineData("198.51.100", "Invalid Format")]
-    [InlineData("198.51.100.256", "Invalid Format")]
+    [InlineData("198.51.100.20.1", "Invalid Format")]
     [InlineData("127.0.0.1", "IP in use.")]
     public void ChangeIpRefusesAMalformedOrAnsweringAddress(string a_typed, string a_message)
     {
