@@ -111,8 +111,7 @@ public class DiscovererTests
     [Fact]
     public void HelpManualSitsBesideTheProgram()
     {
-        // Help opens "fbge.chm" from the working directory, which the start command sets to the
-        // program's folder.
+        // Help opens "fbge.chm" from the program's folder.
         string manual = Path.Combine(Path.GetDirectoryName(typeof(Form1).Assembly.Location), "fbge.chm");
 
         Assert.Equal("ITSF", new string(File.ReadAllText(manual).Take(4).ToArray()));

@@ -246,6 +246,7 @@ namespace Embedded_Device_Discoverer
                 {
                     MessageBox.Show("Unable to transmit discovery message.\n\r  Please check your network connection", "Firebird Error", MessageBoxButtons.OK);
                     this.Close();
+                    return;
                 }
                
                     byte[] data;                   // Sends the initial discovery message to the broadcast ip address
@@ -349,6 +350,7 @@ namespace Embedded_Device_Discoverer
               {
                 MessageBox.Show("Unable to transmit discovery message.\n\r  Please check your network connection", "Firebird Error", MessageBoxButtons.OK);
                 this.Close();
+                return;
               }
                         // Order matters: the socket is bound to 30303 before receiving or sending,
                         // so replies to that port reach it. Binding fails if another instance
@@ -584,9 +586,8 @@ namespace Embedded_Device_Discoverer
         // Opens up HTML help manual
         private void Help_button_Click(object sender, EventArgs e)
         {
-            // The relative path resolves against the current working directory, not the program's
-            // folder.
-            Process.Start("fbge.chm");
+            // The manual sits beside the program, whatever the working directory.
+            Process.Start(System.IO.Path.Combine(Application.StartupPath, "fbge.chm"));
         }
 
         /// <summary>
