@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -123,7 +124,7 @@ public class SetupTests
     }
 
     [Fact]
-    public void CustomPaperSizeIsAddedSelectedAndKept()
+    public void CustomPaperSizeIsAddedSelectedKeptAndSent()
     {
         BRADATO_Setup setup = Start();
         var clicked = Ui.Post(() => Find<Button>(setup, "CustomPaperAdd").PerformClick());
@@ -131,20 +132,46 @@ public class SetupTests
         Ui.Call(() =>
         {
             custom.CustomWidth.Value = 9.5m;
-            custom.CustomHeight.Value = 12;
+            custom.CustomHeight.Value = 11.5m;
             Find<Button>(custom, "OK").PerformClick();
         });
         Assert.True(clicked.Wait(10000));
         string selected = Ui.Call(() => Find<ComboBox>(setup, "Paper_Size").SelectedItem.ToString());
         Ui.Call(() => setup.Close());
-        BRADATO_Setup again = Start();
-        object[] sizes = Ui.Call(() => Find<ComboBox>(again, "Paper_Size").Items.Cast<object>().ToArray());
-        int restored = Ui.Call(() => Find<ComboBox>(again, "Paper_Size").SelectedIndex);
-        Ui.Call(() => again.Close());
+        object[] sizes = null;
+        int restored = -1;
+        string sent = Send(again =>
+        {
+            sizes = Find<ComboBox>(again, "Paper_Size").Items.Cast<object>().ToArray();
+            restored = Find<ComboBox>(again, "Paper_Size").SelectedIndex;
+        });
 
-        Assert.Equal("9.5 X 12", selected);
-        Assert.Equal(new object[] { "11.5 X 11", "8.5 X 11", "9.5 X 12" }, sizes);
+        Assert.Equal("9.5 X 11.5", selected);
+        Assert.Equal(new object[] { "11.5 X 11", "8.5 X 11", "9.5 X 11.5" }, sizes);
         Assert.Equal(2, restored);
+        // 39 cells, 11.5 inches rounded to 12 and 11.5 / 0.4 = 28 lines.
+        Assert.EndsWith(ESC + "Rg" + ESC + "A@@" + ESC + "F12.4\n\n" + ESC + "TL" + ESC + "Q\\" + "\u001a", sent);
+    }
+
+    [Fact]
+    public void SendUnderCostaRicanSpanishReadsAndWritesDecimalPoints()
+    {
+        // The handlers run in the culture of the thread that calls them.
+        CultureInfo before = CultureInfo.CurrentCulture, before_ui = CultureInfo.CurrentUICulture;
+        CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = new CultureInfo("es-CR");
+        try
+        {
+            string sent = Send(setup => Find<ComboBox>(setup, "Paper_Size").SelectedIndex = 1);
+
+            // 8.5 wide: 35 cells; the intensity 2.4 with a point.
+            Assert.Equal(ESC + "K@" + ESC + "iB" + ESC + "Ftt0" + ESC + "t@" + ESC + "LA" + ESC + "Rc" + ESC + "A@@"
+                + ESC + "F12.4\n\n" + ESC + "TK" + ESC + "Q[" + "\u001a", sent);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = before;
+            CultureInfo.CurrentUICulture = before_ui;
+        }
     }
 
     [Fact]
@@ -161,6 +188,7 @@ public class SetupTests
             Find<NumericUpDown>(setup, "Dot_Intensity").Value = 1.5m;
             Find<ComboBox>(setup, "Upper_Character_Set").SelectedIndex = 5;
             Find<ComboBox>(setup, "Lower_Character_Set").SelectedIndex = 7;
+            Find<CheckBox>(setup, "checkBox3").Checked = false;
             setup.Close();
         });
         BRADATO_Setup again = Start();
@@ -169,10 +197,10 @@ public class SetupTests
             Find<NumericUpDown>(again, "Top_Offest").Value, Find<NumericUpDown>(again, "Left_Margin").Value,
             Find<NumericUpDown>(again, "Right_Margin").Value, Find<TextBox>(again, "LPP").Text,
             Find<NumericUpDown>(again, "Dot_Intensity").Value, Find<ComboBox>(again, "Upper_Character_Set").SelectedIndex,
-            Find<ComboBox>(again, "Lower_Character_Set").SelectedIndex));
+            Find<ComboBox>(again, "Lower_Character_Set").SelectedIndex, Find<CheckBox>(again, "checkBox3").Checked));
         Ui.Call(() => again.Close());
 
-        Assert.Equal("1,5,0.5,4,30,21,1.5,5,7", restored);
+        Assert.Equal("1,5,0.5,4,30,21,1.5,5,7,False", restored);
     }
 
     [Fact]

@@ -43,7 +43,8 @@ namespace ZenvaLio
             {
                 checkBox3.Text = "Braille de Seis Puntos";
             }
-            checkBox3.Checked = true;
+            // The text follows the six-dot setting that LoadDefaults restored.
+            checkBox3_CheckedChanged(checkBox3, EventArgs.Empty);
         }
 
         bool Loaded = false;
@@ -78,10 +79,10 @@ namespace ZenvaLio
             decimal PageWidth = 0;
             string[] DualPaper;
             string PaperSize = this.Paper_Size.SelectedItem.ToString();
-            // Paper entries have the form "width X height", with spaces around the X. Index 0 is
-            // the width in inches.
+            // Paper entries have the form "width X height", with spaces around the X and a point
+            // before any decimals, whatever the culture. Index 0 is the width in inches.
             DualPaper = PaperSize.Split(new string[]{" X "}, StringSplitOptions.RemoveEmptyEntries);
-            PageWidth = Convert.ToDecimal(DualPaper[0]);
+            PageWidth = Convert.ToDecimal(DualPaper[0], CultureInfo.InvariantCulture);
             // Widths above 10.8 are capped there, so wider paper gives the same limit as 10.8.
             if (PageWidth > (decimal)10.8)
                 PageWidth = (decimal)10.8;
@@ -222,17 +223,17 @@ namespace ZenvaLio
             InitString += esc + "R" + (char)(BASE_CELL + this.Right_Margin.Value);
             InitString += esc + "A" + (char)(BASE_CELL + (this.Upper_Character_Set.SelectedIndex));
             InitString += ((char)(BASE_CELL + (this.Lower_Character_Set.SelectedIndex)));
-            // Dot intensity is sent as its decimal text, for example "2.4", and is followed by two
-            // line feeds.
-            InitString += esc + "F1" + Dot_Intensity.Value + "\n\n";
+            // Dot intensity is sent as its decimal text with a point, for example "2.4", and is
+            // followed by two line feeds.
+            InitString += esc + "F1" + Dot_Intensity.Value.ToString(CultureInfo.InvariantCulture) + "\n\n";
             string[] DualPaper;
             string PaperSize = this.Paper_Size.SelectedItem.ToString();
             DualPaper = PaperSize.Split(new string[] { " X " }, StringSplitOptions.RemoveEmptyEntries);
 
 
-            // The page height is the part after " X ". For "8.5 X 11" it is 11, which is sent as
-            // character 0x40 + 11.
-            InitString += esc + "T" + (char)(BASE_CELL + (Convert.ToInt32(DualPaper[1])));
+            // The page height is the part after " X ", rounded to whole inches. For "8.5 X 11" it
+            // is 11, which is sent as character 0x40 + 11.
+            InitString += esc + "T" + (char)(BASE_CELL + (Convert.ToInt32(Convert.ToDecimal(DualPaper[1], CultureInfo.InvariantCulture))));
 
             // Lines per page is sent only when it has a value.
             if(LPP.Text!=string.Empty)
@@ -349,7 +350,7 @@ namespace ZenvaLio
             {
                 // The new size uses the same "width X height" text that the handlers split on " X
                 // ".
-                NewSize = CustomWindow.CustomWidth.Value + " X " + CustomWindow.CustomHeight.Value;
+                NewSize = CustomWindow.CustomWidth.Value.ToString(CultureInfo.InvariantCulture) + " X " + CustomWindow.CustomHeight.Value.ToString(CultureInfo.InvariantCulture);
                 this.Paper_Size.Items.Add(NewSize);
                 string CurrentSizes;
                 CurrentSizes = string.Empty;
@@ -483,10 +484,10 @@ namespace ZenvaLio
             string[] DualPaper;
             string PaperSize = this.Paper_Size.SelectedItem.ToString();
             DualPaper = PaperSize.Split(new string[]{" X "}, StringSplitOptions.RemoveEmptyEntries);
-            PageWidth = Convert.ToDecimal(DualPaper[0]);
+            PageWidth = Convert.ToDecimal(DualPaper[0], CultureInfo.InvariantCulture);
             if (PageWidth > (decimal)10.8)
                 PageWidth = (decimal)10.8;
-            PageHeight = Convert.ToDecimal(DualPaper[1]);
+            PageHeight = Convert.ToDecimal(DualPaper[1], CultureInfo.InvariantCulture);
             // The top offset is limited to half the page height. For a height of 11 the largest
             // offset is 5.5.
             if(Top_Offest.Value>PageHeight/2)

@@ -22,13 +22,6 @@ namespace ZenvaLio
             InitializeComponent();
         }
 
-        private void OK_Click(object sender, EventArgs e)
-        {
-            // The caller sends the height as a whole count of inches, so a typed fraction is
-            // rounded away here.
-            CustomHeight.Value = Math.Round(CustomHeight.Value);
-        }
-
         private void InitializeComponent()
         {
             this.CustomWidth = new NumericUpDown();
@@ -71,6 +64,8 @@ namespace ZenvaLio
             // CustomHeight
             // 
             this.CustomHeight.AccessibleName = "Height";
+            this.CustomHeight.DecimalPlaces = 1;
+            this.CustomHeight.Increment = 0.1m;
             this.CustomHeight.Location = new Point(60, 39);
             this.CustomHeight.Minimum = 1m;
             this.CustomHeight.Maximum = 20m;
@@ -88,7 +83,6 @@ namespace ZenvaLio
             this.OK.TabIndex = 2;
             this.OK.Text = "OK";
             this.OK.UseVisualStyleBackColor = true;
-            this.OK.Click += new EventHandler(this.OK_Click);
             // 
             // Cancel
             // 
