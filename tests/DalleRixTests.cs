@@ -42,6 +42,12 @@ public class DalleRixTests
         Assert.Equal(0, units.Count);
         units.Add(new InstalledUnit("Phoenix-1", "socket://198.51.100.11:9100", true));
         units.Add(new InstalledUnit("Cyclone-2", "socket://198.51.100.12:9100", false));
+        units.Add(new InstalledUnit("Trident-3", "socket://198.51.100.13:9100", false));
+        units.Remove("Trident-3");
+        // Looked up at once, before any Save and Load.
+        Assert.Equal(new[] { "Phoenix-1", "Cyclone-2" }, units.InstalledUnits);
+        Assert.Equal("socket://198.51.100.12:9100", units["Cyclone-2"].DevicePath);
+        Assert.Null(units["Trident-3"]);
         units.Save();
 
         var loaded = new InstalledUnitLibrary();
@@ -57,6 +63,10 @@ public class DalleRixTests
         var embossers = new EmbosserLibrary();
         Assert.Equal(new[] { "Phoenix", "Phoenix Attache" }, embossers.EmbosserModels);
         embossers.Add(new Embosser("Trident", 11.5, 12, 1.2));
+        embossers.Remove("Phoenix Attache");
+        Assert.Equal(new[] { "Phoenix", "Trident" }, embossers.EmbosserModels);
+        Assert.Equal(12, embossers["Trident"].SolonoidCount);
+        Assert.Null(embossers["Phoenix Attache"]);
         embossers.Save();
 
         Embosser trident = new EmbosserLibrary()["Trident"];

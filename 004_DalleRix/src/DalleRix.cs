@@ -113,13 +113,15 @@ namespace DalleRix
         /// </summary>
         public void Save()
         {
-            StreamWriter stream_writer = new StreamWriter(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData)+"\\RalreZo\\PaperSizes.xml");
-            XmlSerializer xml_serializer = new XmlSerializer(typeof(PaperSizeList));
+            using (StreamWriter stream_writer = new StreamWriter(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData)+"\\RalreZo\\PaperSizes.xml"))
+            {
+                XmlSerializer xml_serializer = new XmlSerializer(typeof(PaperSizeList));
 
-            // Serialize writes the whole list and overwrites PaperSizes.xml. The StreamWriter
-            // constructor truncates any existing file.
-            xml_serializer.Serialize(stream_writer, DataSet);
-            stream_writer.Close();
+                // Serialize writes the whole list and overwrites PaperSizes.xml. The StreamWriter
+                // constructor truncates any existing file.
+                xml_serializer.Serialize(stream_writer, DataSet);
+                stream_writer.Close();
+            }
         }
 
         /// <summary>
@@ -160,13 +162,15 @@ namespace DalleRix
         {
             DataSet.Clear();
 
-            StreamReader stream_reader = new StreamReader(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "\\RalreZo\\PaperSizes.xml");
-            XmlSerializer xml_serializer = new XmlSerializer(typeof(PaperSizeList));
+            using (StreamReader stream_reader = new StreamReader(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "\\RalreZo\\PaperSizes.xml"))
+            {
+                XmlSerializer xml_serializer = new XmlSerializer(typeof(PaperSizeList));
 
-            // Deserialize returns a new list object that replaces DataSet. The Clear call above
-            // acts on the instance being discarded.
-            DataSet = (PaperSizeList)xml_serializer.Deserialize(stream_reader);
-            stream_reader.Close();
+                // Deserialize returns a new list object that replaces DataSet. The Clear call above
+                // acts on the instance being discarded.
+                DataSet = (PaperSizeList)xml_serializer.Deserialize(stream_reader);
+                stream_reader.Close();
+            }
         }
 
         #region Nested Types
@@ -276,9 +280,11 @@ namespace DalleRix
         /// <param name="a_unit"></param>
         public void Add(InstalledUnit a_unit)
         {
-            // Add changes only the list. The name index and InstalledUnits are rebuilt only by
-            // Load.
+            // The name index and InstalledUnits change with the list. A DisplayName already in
+            // the library throws, as it does in Load, before anything changes.
+            ManagedDataSet.Add(a_unit.DisplayName, a_unit);
             DataSet.Add(a_unit);
+            InstalledUnits.Add(a_unit.DisplayName);
         }
 
         /// <summary>
@@ -296,6 +302,8 @@ namespace DalleRix
                     DataSet.RemoveAt(indx);
                 }
             }
+            ManagedDataSet.Remove(a_display_name);
+            InstalledUnits.Remove(a_display_name);
         }
 
         /// <summary>
@@ -303,11 +311,13 @@ namespace DalleRix
         /// </summary>
         public void Save()
         {
-            StreamWriter stream_writer = new StreamWriter(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "\\RalreZo\\InstalledUnits.xml");
-            XmlSerializer xml_serializer = new XmlSerializer(typeof(InstalledUnitList));
+            using (StreamWriter stream_writer = new StreamWriter(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "\\RalreZo\\InstalledUnits.xml"))
+            {
+                XmlSerializer xml_serializer = new XmlSerializer(typeof(InstalledUnitList));
 
-            xml_serializer.Serialize(stream_writer, DataSet);
-            stream_writer.Close();
+                xml_serializer.Serialize(stream_writer, DataSet);
+                stream_writer.Close();
+            }
         }
 
         /// <summary>
@@ -335,13 +345,15 @@ namespace DalleRix
         {
             DataSet.Clear();
 
-            StreamReader stream_reader = new StreamReader(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "\\RalreZo\\InstalledUnits.xml");
-            XmlSerializer xml_serializer = new XmlSerializer(typeof(InstalledUnitList));
+            using (StreamReader stream_reader = new StreamReader(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "\\RalreZo\\InstalledUnits.xml"))
+            {
+                XmlSerializer xml_serializer = new XmlSerializer(typeof(InstalledUnitList));
 
-            // The deserialized list replaces DataSet entirely, so units added but never saved are
-            // lost.
-            DataSet = (InstalledUnitList)xml_serializer.Deserialize(stream_reader);
-            stream_reader.Close();
+                // The deserialized list replaces DataSet entirely, so units added but never saved are
+                // lost.
+                DataSet = (InstalledUnitList)xml_serializer.Deserialize(stream_reader);
+                stream_reader.Close();
+            }
 
             ManagedDataSet.Clear();
             InstalledUnits.Clear();
@@ -489,9 +501,11 @@ namespace DalleRix
         /// <param name="a_embosser"></param>
         public void Add(Embosser a_embosser)
         {
-            // Add changes only the list. The name lookup and EmbosserModels are rebuilt only by
-            // Load.
+            // The name lookup and EmbosserModels change with the list. A Name already in the
+            // library throws, as it does in Load, before anything changes.
+            ManagedDataSet.Add(a_embosser.Name, a_embosser);
             DataSet.Add(a_embosser);
+            EmbosserModels.Add(a_embosser.Name);
         }
 
         /// <summary>
@@ -509,6 +523,8 @@ namespace DalleRix
                     DataSet.RemoveAt(indx);
                 }
             }
+            ManagedDataSet.Remove(a_model_name);
+            EmbosserModels.Remove(a_model_name);
         }
 
         /// <summary>
@@ -516,11 +532,13 @@ namespace DalleRix
         /// </summary>
         public void Save()
         {
-            StreamWriter stream_writer = new StreamWriter(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "\\RalreZo\\Embossers.xml");
-            XmlSerializer xml_serializer = new XmlSerializer(typeof(EmbosserList));
+            using (StreamWriter stream_writer = new StreamWriter(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "\\RalreZo\\Embossers.xml"))
+            {
+                XmlSerializer xml_serializer = new XmlSerializer(typeof(EmbosserList));
 
-            xml_serializer.Serialize(stream_writer, DataSet);
-            stream_writer.Close();
+                xml_serializer.Serialize(stream_writer, DataSet);
+                stream_writer.Close();
+            }
         }
 
         /// <summary>
@@ -543,13 +561,15 @@ namespace DalleRix
         {
             DataSet.Clear();
 
-            StreamReader stream_reader = new StreamReader(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "\\RalreZo\\Embossers.xml");
-            XmlSerializer xml_serializer = new XmlSerializer(typeof(EmbosserList));
+            using (StreamReader stream_reader = new StreamReader(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "\\RalreZo\\Embossers.xml"))
+            {
+                XmlSerializer xml_serializer = new XmlSerializer(typeof(EmbosserList));
 
-            // Unsaved additions are discarded here, because DataSet is replaced by the file
-            // contents.
-            DataSet = (EmbosserList)xml_serializer.Deserialize(stream_reader);
-            stream_reader.Close();
+                // Unsaved additions are discarded here, because DataSet is replaced by the file
+                // contents.
+                DataSet = (EmbosserList)xml_serializer.Deserialize(stream_reader);
+                stream_reader.Close();
+            }
 
             ManagedDataSet.Clear();
             EmbosserModels.Clear();
@@ -560,7 +580,7 @@ namespace DalleRix
                 ManagedDataSet.Add(itr.Name, itr);
             }
 
-            // EmbosserModels mirrors the dictionary keys. It is refreshed only here.
+            // EmbosserModels mirrors the dictionary keys. Add and Remove keep it so.
             foreach (string entry in ManagedDataSet.Keys)
             {
                 EmbosserModels.Add(entry);
@@ -844,7 +864,7 @@ namespace DalleRix
               CallingConvention = CallingConvention.StdCall)]
         public static extern bool ReadPrinter(
             IntPtr hPrinter,
-            ref byte[] pBuffer,
+            [Out] byte[] pBuffer,
             Int32 dwCount,
             out Int32 dwRead);
 
@@ -951,9 +971,9 @@ namespace DalleRix
         public static bool SendStringToPrinter(string szPrinterName, string szString, string pdfilename)
         {
             IntPtr pBytes;
-            // The count is the number of characters in the string, and it is passed as the byte
-            // count.
-            Int32 dwCount = szString.Length;
+            // The count is the number of bytes the string takes in the ANSI code page, which
+            // StringToCoTaskMemAnsi converts it to.
+            Int32 dwCount = Encoding.Default.GetByteCount(szString);
 
             // How many characters are in the string?
             // Assume that the printer is expecting ANSI text, 
@@ -980,7 +1000,8 @@ namespace DalleRix
             PrintHandler.DOCINFOA di = new PrintHandler.DOCINFOA();
             bool bSuccess = false;
             // A fresh 1024-byte buffer is assigned before any spooler call. Callers always receive
-            // a non-null array, even when opening the printer fails.
+            // a non-null array, even when opening the printer fails; after a read it holds just the
+            // bytes read.
             a_buffer = new byte[1024];
 
             // Document label.
@@ -993,7 +1014,8 @@ namespace DalleRix
                 // Notify the printer: Begins Document.
                 if (StartDocPrinter(hPrinter, 1, di))
                 {
-                    bSuccess = PrintHandler.ReadPrinter(hPrinter, ref a_buffer, 0, out nReadCount);
+                    bSuccess = PrintHandler.ReadPrinter(hPrinter, a_buffer, a_buffer.Length, out nReadCount);
+                    Array.Resize(ref a_buffer, nReadCount);
 
                     // Notify the printer: End of the Document.
                     EndDocPrinter(hPrinter);
