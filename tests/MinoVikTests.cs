@@ -79,10 +79,13 @@ public class MinoVikTests
             PhysicalAddress mac = PhysicalAddress.Parse("02-00-00-00-00-01");
             net.Transmit(new ETNetMessage(MessageType.CHANGE_IP, a_recipient: recipient, a_new_address: IPAddress.Parse("198.51.100.20"), a_mac_address: mac));
             net.Transmit(new ETNetMessage(MessageType.CHANGE_HOSTNAME, a_recipient: recipient, a_mac_address: mac, a_host_name: "Braille-Lab"));
+            net.Transmit(new ETNetMessage(MessageType.CHANGE_HOSTNAME, a_recipient: recipient, a_mac_address: mac, a_host_name: "Braille-Lab-Room-2"));
             IPEndPoint from = null;
 
             Assert.Equal(Encoding.ASCII.GetBytes("ETCPI").Concat(new byte[] { 2, 0, 0, 0, 0, 1, 20, 100, 51, 198 }), device.Receive(ref from));
             Assert.Equal(Encoding.ASCII.GetBytes("ETCPH").Concat(new byte[] { 2, 0, 0, 0, 0, 1 }).Concat(Encoding.ASCII.GetBytes("Braille-Lab    \0")), device.Receive(ref from));
+            // A longer name keeps its first 15 characters, as Form1 sends it.
+            Assert.Equal(Encoding.ASCII.GetBytes("ETCPH").Concat(new byte[] { 2, 0, 0, 0, 0, 1 }).Concat(Encoding.ASCII.GetBytes("Braille-Lab-Roo\0")), device.Receive(ref from));
         }
     }
 }

@@ -227,10 +227,10 @@ namespace MinoVik
         {
             byte[] header = Encoding.ASCII.GetBytes("ETCPH");
             byte[] mac = MACToBytes(a_message.MAC_ADDRESS);
-            byte[] hostname = Encoding.ASCII.GetBytes(a_message.NEW_HOST_NAME);
+            // At most 15 characters are sent, so at least one filler byte is left for the zero.
+            byte[] hostname = Encoding.ASCII.GetBytes(a_message.NEW_HOST_NAME).Take(15).ToArray();
             // Pads the host name to 16 bytes with spaces, the last one replaced by a zero byte. A
-            // 10-character name gets 6 filler bytes, giving 16 in total. A name of 16 or more
-            // characters makes the count zero or negative and this throws.
+            // 10-character name gets 6 filler bytes, giving 16 in total.
             byte[] hostname_filler = Encoding.ASCII.GetBytes( new string(' ', 16 - hostname.Length));
             hostname_filler[ hostname_filler.Count() - 1] = 0;
             SendMessage( header.Concat( mac.Concat( hostname.Concat( hostname_filler ))).ToArray(), a_message.RECIPIENT);
@@ -248,12 +248,26 @@ namespace MinoVik
             UDPState state = (UDPState)a_asynch_result.AsyncState;
             // EndReceive writes the sender into state.EndPoint, so the address read next is the
             // one that sent this datagram.
-            string returnData = Encoding.ASCII.GetString(state.UDPClient.EndReceive(a_asynch_result, ref state.EndPoint));
+            string returnData;
+            try
+            {
+                returnData = Encoding.ASCII.GetString(state.UDPClient.EndReceive(a_asynch_result, ref state.EndPoint));
+            }
+            catch (SocketException)
+            {
+                // An error reported for an earlier send, such as port unreachable, ends only this
+                // receive: the socket keeps listening.
+                state.UDPClient.BeginReceive(new System.AsyncCallback(ReceiveCallback), state);
+                return;
+            }
             string addressString = state.EndPoint.Address.ToString();
             // The next receive is queued before handling the data so the socket keeps listening
             // even when no one is subscribed or the message is dropped.
             state.UDPClient.BeginReceive(new System.AsyncCallback(ReceiveCallback), state);
-            if( messageRecieved != null)
+            // A copy, so a subscriber removed on another thread cannot null it between the check
+            // and the call.
+            MessageRecievedEventHandler handler = messageRecieved;
+            if( handler != null)
             {
                 // Replies that carry these words are prefixed with a five-character header so that
                 // CreateMessage can type them.
@@ -267,7 +281,7 @@ namespace MinoVik
                     return;
                 }
                 returnData = returnData.Insert( 5, addressString+"\r\n");
-                messageRecieved(this, CreateMessage(returnData));
+                handler(this, CreateMessage(returnData));
             }
         }
         

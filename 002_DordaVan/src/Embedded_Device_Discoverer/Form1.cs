@@ -326,11 +326,22 @@ namespace Embedded_Device_Discoverer
             // BeginReceive.
             UdpState E = (UdpState)(ar.AsyncState);
             // The ref argument receives the sender's address for this datagram.
-            String receiveString = Encoding.ASCII.GetString(E.UDPClient.EndReceive(ar, ref E.EP));
+            String receiveString;
+            try
+            {
+                receiveString = Encoding.ASCII.GetString(E.UDPClient.EndReceive(ar, ref E.EP));
+            }
+            catch (SocketException)
+            {
+                // An error reported for an earlier send, such as port unreachable after a change
+                // sent to a device that is gone, ends only this receive.
+                E.UDPClient.BeginReceive(new System.AsyncCallback(ReceiveCallback), E);
+                return;
+            }
 
             receiveString = E.EP.Address.ToString()+"\n"+receiveString.Replace("\r\n","\n");
             // Re-armed before the UI update so a datagram is not missed while the list is being
-            // filled. If EndReceive throws, the receive chain stops.
+            // filled.
             E.UDPClient.BeginReceive(new System.AsyncCallback(ReceiveCallback), E);              //Starts callback function to receive more incoming packets
 
                 // The ListView may only be touched on the UI thread. Invoke marshals the call
