@@ -30,7 +30,11 @@ namespace USBDiscoveryLib
                         USBError = 3;
                     if (mo["DeviceID"].ToString().Contains("VID_04D8&PID_F54B"))
                         USBError = 4;
+                    mo.Dispose();
                 }
+                // Released now, not at finalization, so repeated polls hold no WMI handles.
+                USBObjectCollection.Dispose();
+                queryUSB.Dispose();
                 return USBError;
         }
         /// <summary>

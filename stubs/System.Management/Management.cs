@@ -110,7 +110,7 @@ namespace System.Management
         }
     }
 
-    public class ManagementObject
+    public class ManagementObject : IDisposable
     {
         /// Win32 class name, such as Win32_Printer.
         readonly string class_name;
@@ -122,6 +122,11 @@ namespace System.Management
         }
 
         public PropertyDataCollection Properties { get; private set; }
+
+        /// Nothing is held open here.
+        public void Dispose()
+        {
+        }
 
         public object this[string a_name]
         {
@@ -173,7 +178,7 @@ namespace System.Management
         }
     }
 
-    public class ManagementObjectCollection : IEnumerable
+    public class ManagementObjectCollection : IEnumerable, IDisposable
     {
         readonly List<ManagementObject> objects;
 
@@ -185,6 +190,11 @@ namespace System.Management
         public IEnumerator GetEnumerator()
         {
             return objects.GetEnumerator();
+        }
+
+        /// Nothing is held open here.
+        public void Dispose()
+        {
         }
     }
 
@@ -203,13 +213,18 @@ namespace System.Management
         }
     }
 
-    public class ManagementObjectSearcher
+    public class ManagementObjectSearcher : IDisposable
     {
         readonly ObjectQuery query;
 
         public ManagementObjectSearcher(ManagementScope a_scope, ObjectQuery a_query)
         {
             query = a_query;
+        }
+
+        /// Nothing is held open here.
+        public void Dispose()
+        {
         }
 
         /// Answers "Select * from Win32_PnPEntity" and "Select * from Win32_Printer".
