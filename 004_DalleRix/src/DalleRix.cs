@@ -349,8 +349,8 @@ namespace DalleRix
             {
                 XmlSerializer xml_serializer = new XmlSerializer(typeof(InstalledUnitList));
 
-                // The deserialized list replaces DataSet entirely, so units added but never saved are
-                // lost.
+                // The deserialized list replaces DataSet entirely, so units added but never saved
+                // are lost.
                 DataSet = (InstalledUnitList)xml_serializer.Deserialize(stream_reader);
                 stream_reader.Close();
             }
