@@ -84,8 +84,8 @@ namespace ZenvaLio
             DualPaper = PaperSize.Split(new string[]{" X "}, StringSplitOptions.RemoveEmptyEntries);
             PageWidth = Convert.ToDecimal(DualPaper[0], CultureInfo.InvariantCulture);
             // Widths above 10.8 are capped there, so wider paper gives the same limit as 10.8.
-            if (PageWidth > (decimal)10.8)
-                PageWidth = (decimal)10.8;
+            if (PageWidth > 10.8m)
+                PageWidth = 10.8m;
 
             switch (this.comboBox2.SelectedIndex)
             {
@@ -208,7 +208,7 @@ namespace ZenvaLio
             InitString += (char)interpointSelect;
             // The mode code is the braille mode index, except that index 6 (Marburg) gets 2 added
             // and is sent as 8. Indexes 0 to 5 go out unchanged.
-            InitString += esc + "Ftt" + ((this.comboBox2.SelectedIndex)+2*(int)(Convert.ToInt32(this.comboBox2.SelectedIndex==6))).ToString();
+            InitString += esc + "Ftt" + ((this.comboBox2.SelectedIndex)+2*Convert.ToInt32(this.comboBox2.SelectedIndex==6)).ToString();
             
 
 
@@ -462,7 +462,7 @@ namespace ZenvaLio
 		        Left_Margin.Value = 1;
                 Right_Margin.Value = 45;
                 comboBox2.SelectedIndex = 0;
-                Dot_Intensity.Value = (decimal)2.4;
+                Dot_Intensity.Value = 2.4m;
                 Upper_Character_Set.SelectedIndex = 0;
                 Lower_Character_Set.SelectedIndex = 0;
                 checkBox3.Checked = true;
@@ -485,8 +485,8 @@ namespace ZenvaLio
             string PaperSize = this.Paper_Size.SelectedItem.ToString();
             DualPaper = PaperSize.Split(new string[]{" X "}, StringSplitOptions.RemoveEmptyEntries);
             PageWidth = Convert.ToDecimal(DualPaper[0], CultureInfo.InvariantCulture);
-            if (PageWidth > (decimal)10.8)
-                PageWidth = (decimal)10.8;
+            if (PageWidth > 10.8m)
+                PageWidth = 10.8m;
             PageHeight = Convert.ToDecimal(DualPaper[1], CultureInfo.InvariantCulture);
             // The top offset is limited to half the page height. For a height of 11 the largest
             // offset is 5.5.
