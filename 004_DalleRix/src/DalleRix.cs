@@ -21,7 +21,7 @@ namespace DalleRix
         {
             // This returns the List enumerator, so the IEnumerator members implemented on
             // PaperSizeList are not used here.
-            return (IEnumerator)DataSet.GetEnumerator();
+            return DataSet.GetEnumerator();
         }
 
         /// <summary>
@@ -237,7 +237,7 @@ namespace DalleRix
         /// <returns></returns>
         public IEnumerator GetEnumerator()
         {
-            return (IEnumerator)DataSet.GetEnumerator();
+            return DataSet.GetEnumerator();
         }
 
         /// <summary>
@@ -456,7 +456,7 @@ namespace DalleRix
         /// <returns></returns>
         public IEnumerator GetEnumerator()
         {
-            return (IEnumerator)DataSet.GetEnumerator();
+            return DataSet.GetEnumerator();
         }
 
         /// <summary>
@@ -1092,9 +1092,9 @@ namespace DalleRix
             // partial bytes show. A blank column adds one bit; a column holding one run of dots
             // adds 1 + 15 + 10 = 26 bits. Two such columns and one blank column give 26 + 26 + 1 =
             // 53 bits, so the method returns 6.625.
-            float indxl1 = outp.Length;
-            indxl1 /= 8;
-            return indxl1;
+            float byte_count = outp.Length;
+            byte_count /= 8;
+            return byte_count;
         }
     }
 
