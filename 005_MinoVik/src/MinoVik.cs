@@ -118,7 +118,6 @@ namespace MinoVik
         
         public bool IsNetworkAvailable()
         {
-            NetworkInterface.GetIsNetworkAvailable();
             return NetworkInterface.GetIsNetworkAvailable();
         }
         
@@ -242,7 +241,7 @@ namespace MinoVik
         }
 #endregion
      
-#region Event Handlesr        
+#region Event Handlers        
         protected void ReceiveCallback( IAsyncResult a_asynch_result )
         {
             UDPState state = (UDPState)a_asynch_result.AsyncState;
@@ -331,8 +330,7 @@ namespace MinoVik
         
         protected byte[] IPToBytes( IPAddress a_ip_address)
         {
-            byte[] result = a_ip_address.GetAddressBytes().Reverse().ToArray();
-            return result;
+            return a_ip_address.GetAddressBytes().Reverse().ToArray();
         }
 	}
 }
