@@ -16,26 +16,26 @@ namespace USBDiscoveryLib
                "Select * from Win32_PnPEntity");
                ManagementObjectSearcher queryUSB = new ManagementObjectSearcher(scope, objQuery);
                ManagementObjectCollection USBObjectCollection = queryUSB.Get();
-               int USBError = 0;
+               int USBModel = 0;
                // Every device is checked, so when several listed ones are connected the last match
                // in WMI's enumeration order wins, not the highest code; zero stays only if none
                // matches.
                foreach (ManagementObject mo in USBObjectCollection)
                 {
                     if (mo["DeviceID"].ToString().Contains("VID_04D8&PID_F9E7"))
-                        USBError = 1;
+                        USBModel = 1;
                     if (mo["DeviceID"].ToString().Contains("VID_04D8&PID_F465"))
-                        USBError = 2;
+                        USBModel = 2;
                     if (mo["DeviceID"].ToString().Contains("VID_04D8&PID_F54A"))
-                        USBError = 3;
+                        USBModel = 3;
                     if (mo["DeviceID"].ToString().Contains("VID_04D8&PID_F54B"))
-                        USBError = 4;
+                        USBModel = 4;
                     mo.Dispose();
                 }
                 // Released now, not at finalization, so repeated polls hold no WMI handles.
                 USBObjectCollection.Dispose();
                 queryUSB.Dispose();
-                return USBError;
+                return USBModel;
         }
         /// <summary>
         /// A field initializer, so it is set before doDiscovery runs.
