@@ -28,15 +28,16 @@ display() {
 }
 
 # CUPS, with the stand-in embosser: the queue "Embosser", which writes each job unchanged to
-# $EMBOSSER_OUTPUT (stubs/printer).
+# $EMBOSSER_OUTPUT (stubs/printer). A cupsd that was killed may stay listed as a zombie until it is
+# reaped, so only a live one (running, sleeping or stopped) counts.
 printer() {
     export EMBOSSER_OUTPUT=/var/spool/embosser/Embosser.out
     if ! grep -q '^FileDevice Yes' /etc/cups/cups-files.conf; then
         echo 'FileDevice Yes' >> /etc/cups/cups-files.conf
         pkill -x cupsd || true
-        while pgrep -x cupsd >/dev/null; do sleep 0.1; done
+        while pgrep -x -r R,S,D,T cupsd >/dev/null; do sleep 0.1; done
     fi
-    pgrep -x cupsd >/dev/null || cupsd
+    pgrep -x -r R,S,D,T cupsd >/dev/null || cupsd
     for i in $(seq 50); do lpstat -r 2>/dev/null | grep -qx "scheduler is running" && break; sleep 0.1; done
     if ! lpstat -v Embosser >/dev/null 2>&1; then
         mkdir -p "$(dirname "$EMBOSSER_OUTPUT")"
